@@ -1,0 +1,48 @@
+-- The tables and views of the WMS and K3 databases that the DAL reads and writes, with the
+-- columns that it and the procedures use. Dates are kept as text.
+
+-- WMS: bills
+create table Crm_MarketInfoBillMain (HYear integer, HPeriod integer, HBillType varchar, HBillSubType varchar, HInterID integer primary key, HDate varchar, HBillNo varchar, HBillStatus integer, HCheckItemNowID integer, HCheckItemNextID integer, HCheckFlowID integer, HRemark varchar, HBackDate varchar, HBacker varchar, HCheckDate varchar, HChecker varchar, HMaker varchar, HMakeDate varchar, HUpDateDate varchar, HUpDater varchar, HCloseDate varchar, HCloseMan varchar, HCloseType integer, HDeleteDate varchar, HDeleteMan varchar,
+  HEmpID integer, HDeptID integer, HInfoName varchar, HInfoFromID integer, HInfoTypeID integer, HCounterWorkerID integer, HStatus varchar, HInfoNote varchar, HCouMeasure varchar);
+create table Crm_MarketInfoBillSub (HInterID integer, HEntryID integer, HSourceInterID integer, HSourceEntryID integer, HSourceBillType varchar, HSourceBillNo varchar, HRelationQty real, HRelationMoney real, HCloseMan varchar, HCloseType integer, HEntryCloseDate varchar, HRemark varchar);
+create table Crm_ClueBillMain (HInterID integer primary key, HBillNo varchar);
+create table Crm_ClueBillSub (HInterID integer, HEntryID integer);
+create view h_v_Crm_ClueBillList as select m.HInterID HMainID, s.HEntryID hsubid, m.HBillNo 单据号 from Crm_ClueBillMain m left join Crm_ClueBillSub s on s.HInterID = m.HInterID;
+create table OA_FieldToChangeMain (HItemID integer primary key, HStopflag integer, HRemark varchar, HBillType varchar, HBillName varchar, HText varchar, HTableName varchar, HType varchar, HFieldName varchar, HBaseTable varchar, HShowFieldName varchar);
+create table OA_FieldToChangeSub (HInterID integer, HEntryID integer, HSourceInterID integer, HSourceEntryID integer, HSourceBillType varchar, HSourceBillNo varchar, HRelationQty real, HRelationMoney real, HCloseMan varchar, HCloseType integer, HEntryCloseDate varchar, HRemark varchar);
+create table Sb_EquipRepairCheckBillMain (HYear integer, HPeriod integer, HBillType varchar, HBillSubType varchar, HInterID integer primary key, HDate varchar, HBillNo varchar, HBillStatus integer, HCheckItemNowID integer, HCheckItemNextID integer, HCheckFlowID integer, HRemark varchar, HBackDate varchar, HBacker varchar, HCheckDate varchar, HChecker varchar, HMaker varchar, HMakeDate varchar, HUpDateDate varchar, HUpDater varchar, HCloseDate varchar, HCloseMan varchar, HCloseType integer, HDeleteDate varchar, HDeleteMan varchar,
+  HEquipID integer, HEmpID integer, HManagerID integer, HCheckBeginDate varchar, HDeptID integer, HCheckResult varchar, HExplanation varchar, HInnerBillNo varchar);
+create table Sb_EquipRepairCheckBillSub (HInterID integer, HEntryID integer, HSourceInterID integer, HSourceEntryID integer, HSourceBillType varchar, HSourceBillNo varchar, HRelationQty real, HRelationMoney real, HCloseMan varchar, HCloseType integer, HEntryCloseDate varchar, HRemark varchar, HRepairCheckID integer, HRepairCheckContent varchar, HManagerID integer);
+create table Sc_ICMOSortCloseBillMain (HInterID integer primary key, HBillNo varchar, HDate varchar, HYear integer, HPeriod integer, HRemark varchar, HDeptID integer, HMaker varchar, HMakeDate varchar, HUpDateDate varchar, HUpDater varchar, HBackDate varchar, HBacker varchar, HCheckDate varchar, HChecker varchar, HCloseDate varchar, HCloseMan varchar, HDeleteDate varchar, HDeleteMan varchar);
+create table Sc_PackUnionBillMain (HYear integer, HPeriod integer, HInterID integer primary key, HDate varchar, HBillNo varchar, HRemark varchar, HICMOInterID integer, HICMOBillNo varchar, HBarCode_Pack varchar, HMaterID integer, HUnitID integer, HBacker varchar, HBackDate varchar, HChecker varchar, HCheckDate varchar, HMaker varchar, HMakeDate varchar, HUpDateDate varchar, HUpDater varchar, HCloseDate varchar, HCloseMan varchar, HDeleteDate varchar, HDeleteMan varchar);
+create table Sc_PackUnionBillSub (HInterID integer, HEntryID integer, HMaterID integer, HUnitID integer, HQty real, HSourceID integer, HEquipID integer, HGroupID integer, HWorkerID integer, HScanDate varchar, HBarCode varchar, HBarCode_Pack varchar, HRemark varchar, HCloseMan varchar, HCloseType integer, HSourceInterID integer, HSourceEntryID integer, HSourceBillType varchar, HSourceBillNo varchar, HRelationQty real, HRelationMoney real);
+create view h_v_Sc_PackUnionBillSub as select * from Sc_PackUnionBillSub;
+
+-- WMS: barcodes, the scan buffer and the FIFO pick list
+create table Gy_BarCodeBill (HBarCode varchar, HMaterID integer, HQty real, HBatchNo varchar, HWhID integer, HSPID integer);
+create table KF_PonderationBillMain_Temp (HItemID integer primary key, HInterID integer, HBillType varchar, HMaterID integer, HProcID integer, HWhID integer, HSCWHID integer, HStockPlaceID integer, HOutStockPlaceID integer, HGroupID integer, HQty real, HQtyMust real, HPieceQty real, HBatchNo varchar, HBarCode varchar, HBarCode_Pack varchar, HAddr varchar, HMaker varchar, HMakeDate varchar,
+  HVDAPack varchar, HVDAMaterNum varchar, HVDAQty real, HSourceInterID integer, HSourceEntryID integer, HSourceBillType varchar, HSourceBillNo varchar, HRelationInterID integer, HRelationEntryID integer, HRelationBillNo varchar, HRedBlueFlag integer);
+create table Kf_ICInventory_FIFO_Tmp (HInterID integer, HBillType varchar, HMaterID integer, HBarCode varchar, HBatchNo varchar, HWHID integer, HSPID integer, HQty real, HSumQtyMust real, HSourceInterID integer, HSourceEntryID integer, HSourceBillType varchar, HSourceBillNo varchar, HlineStatus integer);
+create table Kf_ICStockBillSub_WMS (HItemID integer primary key, HInterID integer, HEntryID integer, HBillType varchar, HBillNo varchar, HMaterID integer, HProcID integer, HWhID integer, HSCWhID integer, HStockPlaceID integer, HOutStockPlaceID integer, HGroupID integer, HQty real, HBarCode varchar, HAddr varchar, HBatchNo varchar, HMaker varchar, HMakeDate varchar,
+  HSourceInterID integer, HSourceEntryID integer, HSourceBillType varchar, HSourceItemID integer, HBarCodeType varchar);
+create view h_v_Kf_StockBarCodeList as select * from Kf_ICStockBillSub_WMS;
+
+-- K3: stock bills, numbering, commissioned processing, items, task orders, EDI
+create table ICStockBill (FInterID integer primary key, FBillNo varchar, FBrNo varchar, FTranType integer, FROB integer, FCancellation integer, FStatus integer, FUpStockWhenSave integer, FHookStatus integer, FDate varchar, FCheckDate varchar, FFManagerID integer, FBillerID integer,
+  FMultiCheckDate1 varchar, FMultiCheckDate2 varchar, FMultiCheckDate3 varchar, FMultiCheckDate4 varchar, FMultiCheckDate5 varchar, FMultiCheckDate6 varchar, FBrID integer, FManagerID integer, FEmpID integer, FProcID integer, FVchInterID integer, FPrintCount integer, FInventoryType integer, FUUID varchar);
+create table ICStockBillEntry (FInterID integer, FEntryID integer, FItemID integer, FQty real, FBatchNo varchar, FDCStockID integer, FDCSPID integer, FSCStockID integer, FSCSPID integer, FSourceInterID integer);
+create table ICBillNo (FBillID integer primary key, FPreLetter varchar, FCurNo integer);
+create table ICMaxNum (FTableName varchar primary key, FMaxNum integer);
+create table ICSTJGBill (FInterID integer primary key, FBillNo varchar);
+create table ICSTJGBillEntry (FInterID integer, FEntryID integer, FItemID integer, FQty real, FOutQty real);
+create table t_ICItem (FItemID integer primary key, FNumber varchar, FName varchar, FModel varchar, FUnitID integer, FDeleted integer);
+create table t_MeasureUnit (FMeasureUnitID integer primary key, FNumber varchar, FName varchar);
+create table t_WWMaterial (FItemID integer, FDYItemID integer);
+create table ICMO (FInterID integer primary key, FBillNo varchar, FItemID integer, FCancellation integer);
+create table EDI_NORDEVIK_EnvelopRec (HInterID integer primary key, HRelationInterID integer, HFileName varchar, HFilePath varchar, HMessageTypeCode varchar, HMessageType varchar, HSender varchar, HReceiver varchar, HMaker varchar, HMakeDate varchar);
+create table EDI_NORDEVIK_EnvelopRecEntry (HInterID integer, HEntryID integer, HSUPPLIERNO varchar, HNAME varchar, HPARTNO varchar, HDESCRIPTION varchar, HPONO varchar, HPOLINE integer, HRELEASENO varchar, HPERIOD varchar, HDATEFROM varchar, HDATETO varchar, HQTY real, HCUMRELEASE real, HCUMRECEIPT real, HLASTDELDATE varchar, HLASTDELQTY real, HLASTDELNOTE varchar, HCREATIONDATE varchar, HPLANNER varchar, HBBA_CUSTOMER varchar, HBBAPLANT varchar, HSLOC varchar, HRelationInterID integer);
+create view h_v_K3_POOrderBackBillList_Lite as select b.FInterID hmainid, e.FEntryID hsubid, b.FBillNo 单据号, i.FNumber hmaternumber, e.FQty 数量 from ICStockBill b join ICStockBillEntry e on e.FInterID = b.FInterID left join t_ICItem i on i.FItemID = e.FItemID where b.FTranType = 1 and b.FROB = -1;
+create view h_v_K3_WWMaterialList as select m.FItemID HItemID, m.FNumber HNumber, m.FNumber 物料代码, m.FName 物料名称, m.FModel 规格型号, d.FItemID HDYMaterID, d.FNumber 对应物料代码, d.FName 对应物料名称, d.FModel 对应规格型号, m.FDeleted HStopflag
+  from t_ICItem m left join t_WWMaterial w on w.FItemID = m.FItemID left join t_ICItem d on d.FItemID = w.FDYItemID;
+create view h_v_K3_WWMaterial as select m.FItemID HItemID, m.FNumber 物料代码, m.FName 物料名称, m.FModel 规格型号, u.FNumber 单位代码, u.FName 单位名称, m.FUnitID HUnitID from t_ICItem m left join t_MeasureUnit u on u.FMeasureUnitID = m.FUnitID;
+create view h_v_K3_icmo as select o.FInterID HItemID, o.FBillNo HNumber, i.FName HName, o.FCancellation HStopflag from ICMO o left join t_ICItem i on i.FItemID = o.FItemID;
