@@ -206,14 +206,13 @@ namespace DAL
                                     sReturn = "有源单单据，不允许扫描无源单条码！";
                                     return false;
                                 }
-                                // The match compares the two ids joined as text, so 12 and 34 give
-                                // "1234", the same as 123 and 4. Only a match with a nonzero
+                                // The match compares both ids. Only a match with a nonzero
                                 // source ends the loop.
-                                if (hs + he != 0 && hsourceih.ToString() + hsourceeh.ToString() != hs.ToString() + he.ToString())
+                                if (hs + he != 0 && (hsourceih != hs || hsourceeh != he))
                                 {
                                     xianggui = false;
                                 }
-                                else if (hs + he != 0 && hsourceih.ToString() + hsourceeh.ToString() == hs.ToString() + he.ToString())
+                                else if (hs + he != 0 && hsourceih == hs && hsourceeh == he)
                                 {
                                     xianggui = true;
                                     break;
