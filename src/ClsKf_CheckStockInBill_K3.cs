@@ -50,11 +50,11 @@ namespace DAL
                 string sSafeBillNo = (sBillNo ?? "").Replace("'", "''");
                 if (oBillStatus == ClsPub.Enum_BillStatus.AddNew)
                 {
-                    sSql = "Select FInterID from ICStockBill where FTranType='" + MvarItemKey + "' and FBillNo ='" + sSafeBillNo + "'";
+                    sSql = "Select FInterID from ICStockBill where FTranType='" + BillType + "' and FBillNo ='" + sSafeBillNo + "'";
                 }
                 else
                 {
-                    sSql = "Select FInterID from ICStockBill where FTranType='" + MvarItemKey + "' and FBillNo ='" + sSafeBillNo + "' and FInterID<>" + lngBillKey.ToString();
+                    sSql = "Select FInterID from ICStockBill where FTranType='" + BillType + "' and FBillNo ='" + sSafeBillNo + "' and FInterID<>" + lngBillKey.ToString();
                 }
                 oDataSet = oCnK3.RunProcReturn(sSql, "ICStockBill");
                 if (oDataSet.Tables[0].Rows.Count != 0)

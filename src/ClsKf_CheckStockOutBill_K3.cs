@@ -60,18 +60,16 @@ namespace DAL
 	            string lsBillNo = (sBillNo ?? "").Replace("'", "''");
 	            if(oBillStatus==ClsPub.Enum_BillStatus.bsAdd)
                 {
-	                // FTranType is compared with MvarItemKey, which holds the table name
-	                // "ICStockBill" rather than BillType, so this check matches only rows whose
-	                // FTranType holds that text.
+	                // FTranType is compared with BillType, so only a bill of the same type counts.
 	                ls_CommandText="Select FInterID from ICStockBill where "
-		                +" FTranType='"+MvarItemKey+"' and FBillNo ='"+lsBillNo+"'";
+		                +" FTranType='"+BillType+"' and FBillNo ='"+lsBillNo+"'";
                 }
                 else
                 {
 	                // When editing, the bill's own row is excluded so keeping its existing number
 	                // does not count as a duplicate.
 	                ls_CommandText="Select FInterID from ICStockBill where "
-		                +" FTranType='"+MvarItemKey+"' and FBillNo ='"+lsBillNo+"' and FInterID<>"+lngBillKey;
+		                +" FTranType='"+BillType+"' and FBillNo ='"+lsBillNo+"' and FInterID<>"+lngBillKey;
                 }
 	            ods=oCnK3.RunProcReturn(ls_CommandText,"ICStockBill");
 	            if (ods.Tables [0].Rows .Count >0) 

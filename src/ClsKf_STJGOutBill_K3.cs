@@ -78,10 +78,10 @@ namespace DAL
             try
             {
                 oCn.BeginTran();
-                oCn.RunProc("EXEC h_p_Kf_ICStockBillSub_WMS_RowInsert " + sHSourceEntryID.ToString() + "," + sHSourceEntryID.ToString()
+                oCn.RunProc("EXEC h_p_Kf_ICStockBillSub_WMS_RowInsert " + sHSourceInterID.ToString() + "," + sHSourceEntryID.ToString()
                                                                         + ",'" + BillType + "'");
 
-                oCn.RunProc("EXEC h_p_K3_STJGOut_Status_UPDate " + sHSourceEntryID.ToString() + "," + sHSourceEntryID.ToString()
+                oCn.RunProc("EXEC h_p_K3_STJGOut_Status_UPDate " + sHSourceInterID.ToString() + "," + sHSourceEntryID.ToString()
                                                                         + ",'" + BillType + "'");
 
                 sReturn = "新增成功！";
