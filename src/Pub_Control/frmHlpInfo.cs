@@ -53,7 +53,9 @@ namespace Pub_Control
         protected override void OnLoad(EventArgs e)
         {
             Text = sTitle;
-            HList = new SQLHelper.ClsCN().RunProcReturn("Select * from " + sBill, sBill).Tables[0];
+            SQLHelper.ClsCN oCn = new SQLHelper.ClsCN();
+            HList = oCn.RunProcReturn("Select * from " + sBill, sBill).Tables[0];
+            oCn.CnClose();
             Display();
             base.OnLoad(e);
         }
