@@ -5,10 +5,8 @@ namespace Model
     /// <summary>
     /// Production packing bill line (Sc_PackUnionBillSub).
     /// </summary>
-    public class ClsSc_PackUnionBillSub
+    public class ClsSc_PackUnionBillSub : ClsXt_BaseBillSub
     {
-        public long HInterID;
-        public long HEntryID;
         public long HMaterID;
         public long HUnitID;
         public double HQty;
@@ -19,14 +17,5 @@ namespace Model
         public DateTime HScanDate;
         public string HBarCode;
         public string HBarCode_Pack;
-        public string HRemark;
-        public string HCloseMan;
-        public bool HCloseType;
-        public long HSourceInterID;
-        public long HSourceEntryID;
-        public string HSourceBillType;
-        public string HSourceBillNo;
-        public double HRelationQty;
-        public double HRelationMoney;
     }
 }

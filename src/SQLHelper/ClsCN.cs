@@ -112,6 +112,7 @@ namespace SQLHelper
             using (DbDataReader oReader = oCmd.ExecuteReader())
             {
                 DataSet ds = new DataSet();
+                // A join can repeat a key column of its tables; the rows are read, not checked.
                 ds.EnforceConstraints = false;
                 ds.Tables.Add(sTable).Load(oReader);
                 return ds;
