@@ -12,7 +12,7 @@ namespace DAL.Tests
         {
             Run("insert into t_ICItem (FItemID, FNumber, FName, FModel, FUnitID, FDeleted) values (1, '01.001', '螺丝', 'M3', 10, 0), (2, '01.002', '螺母', 'M4', 11, 0), (3, '02.001', '垫片', '', 10, 0);"
                 + " insert into t_MeasureUnit (FMeasureUnitID, FNumber, FName) values (10, 'PCS', '个'), (11, 'KG', '千克'); insert into t_WWMaterial (FItemID, FDYItemID) values (1, 3), (2, 1);"
-                + " insert into ICMO (FInterID, FBillNo, FItemID, FCancellation) values (7, 'MO7', 1, 0), (8, 'MO8', 2, 1)");
+                + " insert into ICMO (FInterID, FBillNo, FItemID, FCancellation) values (7, 'MO7', 1, 0), (8, 'MO8', 2, 1), (9, 'MO6', 3, 0)");
         }
 
         /// <summary>
@@ -99,14 +99,14 @@ namespace DAL.Tests
             Answer(o =>
             {
                 Assert.Equal("任务单设置", o.Text);
-                Assert.Equal(1, o.grdShow.Rows.Count);
+                Assert.Equal(0, o.grdShow.Rows.Count);
                 o.txtFindInfo.Text = "";
-                Assert.Equal(2, o.grdShow.Rows.Count);
+                Assert.Equal(new[] { "MO6", "MO7" }, o.grdShow.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[1].Value.ToString()));
                 o.grdShow.CurrentCell = o.grdShow.Rows[1].Cells[0];
                 o.AcceptButton.PerformClick();
             });
             Assert.True(oView.RefreshView());
-            Assert.Equal("MO8", oView.omodel.HNumber);
+            Assert.Equal(new object[] { 7L, "MO7" }, new object[] { oView.omodel.HItemID, oView.omodel.HNumber });
             Answer(o => o.CancelButton.PerformClick());
             Assert.False(oView.RefreshView());
         }

@@ -28,7 +28,7 @@ namespace DBUtility
         public abstract bool GetInfo(DataSet DS);
 
         /// <summary>
-        /// Shows the view's rows filtered by WherePart; OK loads the current row through
+        /// Shows the view's rows chosen by SQLWhere in SQLOrder and filtered by WherePart; OK loads the current row through
         /// GetInfoByID of its first cell, cancel returns false.
         /// </summary>
         public virtual bool RefreshView()
@@ -38,6 +38,7 @@ namespace DBUtility
                 Pub_Control.frmHlpInfo frmHlpInfo1 = new Pub_Control.frmHlpInfo();
                 frmHlpInfo1.sTitle = MvarReportTitle;
                 frmHlpInfo1.sBill = MvarItemKey;
+                frmHlpInfo1.sWhere = SQLWhere + SQLOrder;
                 frmHlpInfo1.txtFindInfo.Text = WherePart;
                 frmHlpInfo1.ShowDialog();
                 if (frmHlpInfo1.OKTag == ClsPub.Enum_OKTag.ForCancel || frmHlpInfo1.grdShow.CurrentRow == null)

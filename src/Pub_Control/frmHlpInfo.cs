@@ -6,7 +6,7 @@ using Pub_Class;
 namespace Pub_Control
 {
     /// <summary>
-    /// Help dialog: lists the rows of the view named by sBill that contain the text of
+    /// Help dialog: lists the rows of the view named by sBill, filtered and ordered by sWhere, that contain the text of
     /// txtFindInfo in any cell, refreshed as the text changes. OK (button, Enter, double-click)
     /// sets OKTag to ForOK and closes; Cancel or closing leaves ForCancel.
     /// </summary>
@@ -14,6 +14,7 @@ namespace Pub_Control
     {
         public string sTitle = "";
         public string sBill = "";
+        public string sWhere = "";
         public string sOtherItem = "";
         public TextBox txtFindInfo = new TextBox();
         public DataGridView grdShow = new DataGridView();
@@ -54,7 +55,7 @@ namespace Pub_Control
         {
             Text = sTitle;
             SQLHelper.ClsCN oCn = new SQLHelper.ClsCN();
-            HList = oCn.RunProcReturn("Select * from " + sBill, sBill).Tables[0];
+            HList = oCn.RunProcReturn("Select * from " + sBill + sWhere, sBill).Tables[0];
             oCn.CnClose();
             Display();
             base.OnLoad(e);
