@@ -10,11 +10,12 @@ namespace DAL.Tests
         private string sReturn = "";
 
         /// <summary>
-        /// Source bill XOUT1 (12) of type 21: line 34 of material 100 (10 planned), line 35 of 200 (5).
+        /// Source bill XOUT1 (12) of type 21: line 34 of material 100 (10 planned, warehouses 3 and 4,
+        /// places 30 and 40), line 35 of 200 (5).
         /// </summary>
         public ScanBufferTests()
         {
-            Run("insert into ICStockBill (FInterID, FBillNo, FTranType) values (12, 'XOUT1', 21); insert into ICStockBillEntry (FInterID, FEntryID, FItemID, FQty, FBatchNo) values (12, 34, 100, 10, 'B1'), (12, 35, 200, 5, 'B2');"
+            Run("insert into ICStockBill (FInterID, FBillNo, FTranType) values (12, 'XOUT1', 21); insert into ICStockBillEntry (FInterID, FEntryID, FItemID, FQty, FBatchNo, FDCStockID, FDCSPID, FSCStockID, FSCSPID) values (12, 34, 100, 10, 'B1', 3, 30, 4, 40), (12, 35, 200, 5, 'B2', 0, 0, 0, 0);"
                 + " insert into Gy_BarCodeBill (HBarCode, HMaterID, HQty, HBatchNo, HWhID, HSPID) values ('C1', 100, 4, 'B1', 3, 30), ('C2', 100, 6, 'B0', 3, 31), ('C3', 100, 2, 'B2', 8, 80), ('C4', 200, 5, 'B9', 3, 32)");
         }
 
@@ -95,11 +96,11 @@ namespace DAL.Tests
         [Fact]
         public void SelectScansTakeThePlannedQuantityOfTheirSourceLine()
         {
-            Run("insert into KF_PonderationBillMain_Temp (HInterID, HBillType, HMaterID, HQty, HQtyMust, HWhID, HStockPlaceID, HSCWHID, HOutStockPlaceID, HSourceInterID, HSourceEntryID, HSourceBillNo) values (1, '2', 100, 0, 10, 3, 30, 4, 40, 12, 34, 'XOUT1')");
-            oCtl.oModel = new ClsKF_PonderationBillMain_Temp { HInterID = 1, HBillType = "2", HMaterID = 100, HQty = 4, HWhID = 5, HSourceInterID = 12, HSourceEntryID = 34 };
+            oCtl.AddNew_Source(1, "2", "XOUT1", "21", "0", ref sReturn);
+            oCtl.oModel = new ClsKF_PonderationBillMain_Temp { HInterID = 1, HBillType = "2", HMaterID = 100, HQty = 4, HWhID = 9, HStockPlaceID = 90, HSourceInterID = 12, HSourceEntryID = 34 };
             Assert.True(oCtl.AddNew_Select(ref sReturn));
             DataRow oRow = Temp("HQty<>0")[0];
-            Assert.Equal(new object[] { 10.0, 5L, 0L }, new[] { oRow["HQtyMust"], oRow["HWhID"], oRow["HOutStockPlaceID"] });
+            Assert.Equal(new object[] { 10.0, 9L, 90L, 0L }, new[] { oRow["HQtyMust"], oRow["HWhID"], oRow["HStockPlaceID"], oRow["HOutStockPlaceID"] });
             oCtl.oModel.HQtyMust = 0;
             Assert.True(oCtl.AddNew_Select_Check(ref sReturn));
             oRow = Temp("HQty<>0")[1];
