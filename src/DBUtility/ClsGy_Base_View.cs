@@ -28,8 +28,8 @@ namespace DBUtility
         public abstract bool GetInfo(DataSet DS);
 
         /// <summary>
-        /// Shows the view's rows chosen by SQLWhere in SQLOrder and filtered by WherePart; OK loads the current row through
-        /// GetInfoByID of its first cell, cancel returns false.
+        /// Shows the view's rows chosen by SQLWhere in SQLOrder and filtered by WherePart; OK loads
+        /// the current row through GetInfoByID of its first cell, cancel returns false.
         /// </summary>
         public virtual bool RefreshView()
         {

@@ -6,8 +6,8 @@ using Pub_Class;
 namespace Pub_Control
 {
     /// <summary>
-    /// Help dialog: lists the rows of the view named by sBill, filtered and ordered by sWhere, that contain the text of
-    /// txtFindInfo in any cell, refreshed as the text changes. OK (button, Enter, double-click)
+    /// Help dialog: lists the rows of the view named by sBill, chosen and ordered by sWhere, that
+    /// contain the text of txtFindInfo in any cell, refreshed as the text changes. OK (button, Enter, double-click)
     /// sets OKTag to ForOK and closes; Cancel or closing leaves ForCancel.
     /// </summary>
     public class frmHlpInfo : Form
