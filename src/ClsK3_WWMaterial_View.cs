@@ -126,6 +126,7 @@ namespace DAL
 			    frmHlpInfo1.ShowDialog();
 			    if (frmHlpInfo1.OKTag == ClsPub.Enum_OKTag.ForCancel)
 			    {
+                    frmHlpInfo1.Dispose();
                     return false;
 			    }
 				else
@@ -133,6 +134,7 @@ namespace DAL
 					//把对象属性传给模型
 			        if (frmHlpInfo1.grdShow.CurrentRow == null)
 			        {
+			            frmHlpInfo1.Dispose();
 			            return false;
 			        }
 			        this.omodel.HItemID = ClsPub.isLong(frmHlpInfo1.grdShow.Rows[frmHlpInfo1.grdShow.CurrentRow.Index].Cells[0].Value);
@@ -146,8 +148,6 @@ namespace DAL
 			        this.omodel.HUnitNumber = ClsPub.isStrNull(frmHlpInfo1.grdShow.Rows[frmHlpInfo1.grdShow.CurrentRow.Index].Cells[4].Value);
 			        this.omodel.HUnitName = ClsPub.isStrNull(frmHlpInfo1.grdShow.Rows[frmHlpInfo1.grdShow.CurrentRow.Index].Cells[5].Value);
 			    }
-		        // Both the cancel path and the empty-row path return before this point, so the
-		        // form is disposed only on success.
 		        frmHlpInfo1.Dispose();
                 frmHlpInfo1 = null;
                 return true;
@@ -176,13 +176,15 @@ namespace DAL
 			    frmHlpInfo1.ShowDialog();
 			    if (frmHlpInfo1.OKTag == ClsPub.Enum_OKTag.ForCancel)
 			    {
+                    frmHlpInfo1.Dispose();
                     return false;
 			    }
 				else
 			    {
 					//把对象属性传给模型
-			        if (frmHlpInfo1.grdShow.SelectedRows == null)
+			        if (frmHlpInfo1.grdShow.SelectedRows.Count == 0)
 			        {
+			            frmHlpInfo1.Dispose();
 			            return false;
 			        }
 			        // The list is cleared first so each call holds only the current selection.

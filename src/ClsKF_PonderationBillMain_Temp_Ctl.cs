@@ -887,9 +887,11 @@ namespace DAL
             }
             catch (System.Exception E)
             {
-                // No transaction is opened here, so on error the message is copied and the
-                // exception rethrown with nothing to roll back.
+                // No transaction is opened here, so on error the message is copied, the
+                // connection closed and the exception rethrown with nothing to roll back.
                 sReturn = E.Message;
+                oCn.CnClose();
+                oCn.CnDispose();
                 throw E;
             }
         }
@@ -919,6 +921,8 @@ namespace DAL
             }
             catch (System.Exception E)
             {
+                oCn.CnClose();
+                oCn.CnDispose();
                 throw E;
             }
         }
@@ -948,6 +952,8 @@ namespace DAL
             }
             catch (System.Exception E)
             {
+                oCn.CnClose();
+                oCn.CnDispose();
                 throw E;
             }
         }

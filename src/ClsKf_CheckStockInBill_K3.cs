@@ -71,7 +71,7 @@ namespace DAL
             catch (Exception ex)
             {
                 sReturn = ex.Message;
-                return false;
+                return true;
             }
         }
         #endregion

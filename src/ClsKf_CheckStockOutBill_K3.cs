@@ -85,10 +85,10 @@ namespace DAL
             }
             catch (Exception ex)
             {
-                // A query failure reports "not duplicate" (false), so callers must check sReturn
-                // to tell an error from a free number.
+                // A query failure counts as a duplicate (true), so no bill is saved on an unchecked
+                // number; sReturn holds the error.
                 sReturn  = ex.Message;
-		        return false;
+		        return true;
             }
         }
 
