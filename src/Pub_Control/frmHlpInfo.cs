@@ -7,8 +7,8 @@ namespace Pub_Control
 {
     /// <summary>
     /// Help dialog: lists the rows of the view named by sBill, chosen and ordered by sWhere, that
-    /// contain the text of txtFindInfo in any cell, refreshed as the text changes. OK (button, Enter, double-click)
-    /// sets OKTag to ForOK and closes; Cancel or closing leaves ForCancel.
+    /// contain the text of txtFindInfo in any cell, refreshed as the text changes. OK (button,
+    /// Enter, double-click) sets OKTag to ForOK and closes; Cancel or closing leaves ForCancel.
     /// </summary>
     public class frmHlpInfo : Form
     {
