@@ -420,8 +420,6 @@ namespace DAL
             ClsCN oCn = new ClsCN();
             try
             {
-                DataSet ds = new DataSet();
-
                 oCn.BeginTran();
 
                 oCn.RunProc("Insert into " + this.MvarItemKey + "  (HInterID,HBillType,HMaterID,HProcID,HWhID,HSCWHID,HStockPlaceID,HOutStockPlaceID,HGroupID,HQty,HQtyMust,HPieceQty " +
@@ -838,7 +836,6 @@ namespace DAL
 
         public override bool HavParentCode(string sCode, Int64 sItemID)
         {
-            DataSet ds;
             try
             {
                 return true;
@@ -861,7 +858,6 @@ namespace DAL
                 DataSet ds = oCn.RunProcReturn("exec h_p_K3_IsBarCode '" + SqlText(sBarCode) + "'," + sQty.ToString(), "h_p_K3_IsBarCode", ref ClsPub.sExeReturnInfo);
                 if (ds.Tables[0].Rows.Count == 0)
                 {
-                    sQty = sQty;
                     oCn.CnClose();
                     oCn.CnDispose();
                     sReturn = "正常！";
