@@ -114,7 +114,6 @@ namespace DAL
 		    try
 		    {
 		        Pub_Control.frmHlpInfo frmHlpInfo1=new Pub_Control.frmHlpInfo();
-			    System.String ls_CommandText = SQLName;
 			    frmHlpInfo1.sTitle = MvarReportTitle;
 			    // sBill selects which list the help form shows, and WherePart below is passed as
 			    // its starting filter.
@@ -166,7 +165,6 @@ namespace DAL
 		    try
 		    {
 		        Pub_Control.frmHlpInfo frmHlpInfo1=new Pub_Control.frmHlpInfo ();
-			    System.String ls_CommandText = SQLName;
 			    frmHlpInfo1.sTitle = MvarReportTitle;
 			    frmHlpInfo1.sBill = "h_v_K3_WWMaterial";                
 			    // 传递查询条件

@@ -15,7 +15,6 @@ namespace DAL
     /// </summary>
     public class ClsKf_STJGOutBill_K3 : ClsXt_BaseBill
     {
-        private DataSet Ds;
         public ClsKf_STJGOutBillMain_K3 omodel = new ClsKf_STJGOutBillMain_K3();
         public List<ClsKf_STJGOutBillSub_K3> DetailColl = new List<ClsKf_STJGOutBillSub_K3>();
         public ClsCNK3 oCnK3 = new ClsCNK3();
